@@ -68,9 +68,9 @@ namespace ElvaTix.Silverlight.SilverKnight
                         // a non-empty reply arrives, so a failed or empty call leaves the previous
                         // table on screen.
                         list.Children.Clear();
-                        // At most the first five lines are read; a line with fewer than three
+                        // Lines are read until five rows are shown; a line with fewer than three
                         // fields is skipped without taking the place of a later one.
-                        for (int i = 0; i < n && i < 5; i++)
+                        for (int i = 0; i < n && list.Children.Count < 5; i++)
                         {
                             String[] v = lines[i].Split('~');
                             if (v.Length >= 3)
