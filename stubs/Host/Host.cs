@@ -38,11 +38,14 @@ namespace HostStandIn {
                 string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
                 string command = words.Length > 0 ? words[0] : "";
                 Action input = null;
-                if (command == "move" && words.Length == 3) {
-                    Field field = walk(root).OfType<Field>().FirstOrDefault(f => f.Row + " " + f.Column == words[1] + " " + words[2]);
+                Field field = null;
+                if (command == "move" && words.Length == 3 && int.TryParse(words[1], out int row) && int.TryParse(words[2], out int column)) {
+                    field = walk(root).OfType<Field>().FirstOrDefault(f => f.Row == row && f.Column == column);
+                }
+                if (field != null) {
                     Field left = pointer;
                     pointer = field;
-                    input = field == null ? null : () => { left?.RaiseMouseLeave(); field.RaiseMouseEnter(); };
+                    input = () => { left?.RaiseMouseLeave(); field.RaiseMouseEnter(); };
                 }
                 else if (command == "press" && pointer != null) {
                     input = pointer.RaiseMouseLeftButtonDown;
