@@ -1,8 +1,5 @@
 using System;
 using System.Windows;
-using System.Windows.Browser;
-using System.Windows.Controls;
-using ElvaTix.Silverlight.SilverKnight.ScoreService;
 
 namespace ElvaTix.Silverlight.SilverKnight {
     public partial class App : Application {

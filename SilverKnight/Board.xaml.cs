@@ -1,10 +1,6 @@
-using System;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Input;
-using System.Windows.Media.Animation;
 
 namespace ElvaTix.Silverlight.SilverKnight {
     public partial class Board : UserControl {

@@ -1,11 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
 using System.ServiceModel;
-using System.Xml.Serialization;
 
 namespace ElvaTix.Silverlight.SilverKnight
 {

@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using System.Windows.Shapes;
 using ElvaTix.Silverlight.SilverKnight;
 using ScoreServerStandIn;

@@ -1,6 +1,5 @@
 // Stand-in for Silverlight's Application and its startup and error events: the browser plug-in
 // that raises them can't be had here, so a host or a test raises them through the Raise methods.
-using System;
 using System.Collections.Generic;
 
 namespace System.Windows {

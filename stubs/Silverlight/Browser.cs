@@ -1,6 +1,5 @@
 // Stand-in for Silverlight's bridge to the hosting web page: there is no page here, so the script
 // and the alerts the program sends it are printed to standard output.
-using System;
 
 namespace System.Windows.Browser {
     public static class HtmlPage {

@@ -1,5 +1,4 @@
-// Stand-in for the Silverlight brushes, shapes, cursors and mouse event types the program uses,
-// with one placeholder each in Ink and Media.Animation so the files' using lines compile.
+// Stand-in for the Silverlight brushes, shapes, cursors and mouse event types the program uses.
 // Nothing here is drawn.
 using System.Windows.Media;
 
@@ -31,18 +30,6 @@ namespace System.Windows.Media {
 
     public static class Colors {
         public static Color Black { get { return Color.FromArgb(255, 0, 0, 0); } }
-    }
-}
-
-namespace System.Windows.Media.Animation {
-    /// <summary>Placeholder: nothing in the program animates.</summary>
-    public class Storyboard {
-    }
-}
-
-namespace System.Windows.Ink {
-    /// <summary>Placeholder: nothing in the program draws ink.</summary>
-    public class Stroke {
     }
 }
 

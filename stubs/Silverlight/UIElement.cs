@@ -1,6 +1,5 @@
 // Stand-in for Silverlight's element base classes and layout values. It keeps the values the
 // program sets and draws nothing; a host or a test raises the mouse events through the Raise methods.
-using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 
