@@ -8,25 +8,25 @@ namespace ElvaTix.Silverlight.SilverKnight
 {
     public class Field : Canvas
     {
-        private int r = 0;
-        private int c = 0;
+        private int row = 0;
+        private int column = 0;
         private bool isLast = false;
         private bool isAllowed = true;
         private bool isSelected = false;
         private Rectangle region = null;
-        private TextBlock score = null;
+        private TextBlock txtScore = null;
 
         public Field(int row, int column)
         {
-            r = row;
-            c = column;
+            this.row = row;
+            this.column = column;
             Width = 20;
             Height = 20;
             Render();
         }
 
-        public int Row { get { return r; } set { r = value; } }
-        public int Column { get { return c; } set { c = value; } }
+        public int Row { get { return row; } set { row = value; } }
+        public int Column { get { return column; } set { column = value; } }
         
         public bool IsLast { get { return isLast; } set { isLast = value; } }
         public bool IsSelected { get { return isSelected; } set { isSelected = value; } }
@@ -37,17 +37,17 @@ namespace ElvaTix.Silverlight.SilverKnight
             {
                 int s = 0;
                 // Returns -1 whenever the text holds no number, as before Score is first set.
-                if (int.TryParse(score.Text, out s))
+                if (int.TryParse(txtScore.Text, out s))
                     return s;
                 else return -1;
             }
-            set { score.Text = value.ToString(); }
+            set { txtScore.Text = value.ToString(); }
         }
         
         public void Render()
         {
             // Rebuilds every child, so the move number and any highlight are lost and the region
-            // and score are replaced.
+            // and txtScore are replaced.
             Children.Clear();
 
             Rectangle plate = new Rectangle();
@@ -56,7 +56,7 @@ namespace ElvaTix.Silverlight.SilverKnight
             plate.Stroke = (Brush)Application.Current.Resources["ForegroundBrush"];
             // Light when exactly one of row and column is odd, dark otherwise: (0,0) is dark,
             // (0,1) light, (1,1) dark.
-            if ((r%2==1)^(c%2==1))
+            if ((row%2==1)^(column%2==1))
                 plate.Fill = (Brush)Application.Current.Resources["LightBrush"];
             else
                 plate.Fill = (Brush)Application.Current.Resources["DarkBrush"];
@@ -73,14 +73,14 @@ namespace ElvaTix.Silverlight.SilverKnight
 
             Children.Add(region);
 
-            score = new TextBlock();
-            score.Width = Width - 2;
-            score.Height = Height - 2;
-            score.Margin = new Thickness(1);
-            score.TextAlignment = TextAlignment.Center;
-            score.TextWrapping = TextWrapping.NoWrap;
-            score.FontSize = 12;
-            Children.Add(score);
+            txtScore = new TextBlock();
+            txtScore.Width = Width - 2;
+            txtScore.Height = Height - 2;
+            txtScore.Margin = new Thickness(1);
+            txtScore.TextAlignment = TextAlignment.Center;
+            txtScore.TextWrapping = TextWrapping.NoWrap;
+            txtScore.FontSize = 12;
+            Children.Add(txtScore);
         }
 
         public void SetColor(string name)

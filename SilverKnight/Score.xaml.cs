@@ -54,10 +54,9 @@ namespace ElvaTix.Silverlight.SilverKnight
             {
                 if (e.Error == null && !String.IsNullOrEmpty(e.Result))
                 {
-                    string data = e.Result;
                     // Each line of the reply is one player; fields are separated by '~', the name
                     // is field 1 and the score field 2, and field 0 is never read.
-                    String[] lines = data.Split('\n');
+                    String[] lines = e.Result.Split('\n');
                     int n = lines.Length;
                     if (n > 0)
                     {
@@ -69,10 +68,10 @@ namespace ElvaTix.Silverlight.SilverKnight
                         // fields is skipped without taking the place of a later one.
                         for (int i = 0; i < n && list.Children.Count < 5; i++)
                         {
-                            String[] v = lines[i].Split('~');
-                            if (v.Length >= 3)
+                            String[] fields = lines[i].Split('~');
+                            if (fields.Length >= 3)
                             {
-                                addRow(v[1], v[2]);
+                                addRow(fields[1], fields[2]);
                             }
                         }
                     }
